@@ -60,6 +60,7 @@ public class BetRegion : MonoBehaviour {
     protected virtual void Awake()
     {
         gameLogic = GameObject.FindWithTag("GameController").GetComponent<BetRegionGameLogic>();
+        CreateBetInfo(0, name, name);
     }
 
     protected void CreateBetInfo(int _bettype, string _betpos, string _bettypename)

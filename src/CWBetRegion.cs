@@ -1,5 +1,4 @@
 using UnityEngine;
-using Flash.Scripts.Data;
 
 /// <summary>
 /// Bet spot on the table; a tap selects it, a held touch or right-click removes its last bet.

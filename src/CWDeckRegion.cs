@@ -90,10 +90,11 @@ public class CWDeckRegion : MonoBehaviour {
 
     private void UpdateChips(double betamt)
     {
-        // A zero or negative total clears the stack and exits, leaving the total panel as it was.
+        // A zero or negative total clears the stack and hides the total panel.
         if (betamt <= 0)
         {
             RemoveChips();
+            ShowTotalChips(false);
             return;
         }
 

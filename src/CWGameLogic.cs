@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Flash.Scripts.Data;
-using Flash.Scripts.Data.Model;
 using System.Collections.Generic;
 
 /// <summary>

@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine.UI;
-using Flash.Scripts.CasionRoyale;
-using Flash.Scripts.Data.Model;
-using Flash.Scripts.Data;
 
 /// <summary>
 /// Deals cards alternately to the upper and lower rows with a tween.
@@ -46,11 +43,11 @@ public class CardDistributionScript : MonoBehaviour {
         float x = cardPosition.x - cardWidth;
         float y = cardPosition.y;
 
-        // Only indices 1 and 2 exist; a positionIndex above 2 throws in Next1.
-        for (int i = 1; i <= 2; i++)
+        // A round of 50 cards moves positionIndex up to 26, so slots 1 to 26 are made.
+        for (int i = 1; i <= 26; i++)
         {
             outBetCardPosition.Add(i, new Vector2(x, cardPosition.y));
-            // Example: with card width 100 and anchor x 0, the slots are x = -100 and x = 0.
+            // Example: with card width 100 and anchor x 0, the slots are x = -100, 0, 100 and so on.
             inBetCardPosition.Add(i, new Vector2(x, cardPosition.y)); x += cardWidth;
         }
     }

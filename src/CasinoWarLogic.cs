@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using SmartFoxClientAPI.Json;
-using Flash.Scripts.Model;
-using Flash.Scripts.Data;
-using Flash.Scripts.Model.Wallet;
 
 
 /// <summary>

@@ -35,6 +35,7 @@ public class ChipAnimationScript : MonoBehaviour {
 
     public void playChipAnimation(Vector3 _src, Vector3 _dest)
     {
+        ResetChip(_src, _dest);
     }
 
     public void ResetChip(Vector3 _src, Vector3 _dest)

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 using Sfs2X.Core;
-using Sfs2X.Requests;
 using SFS = Sfs2X;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
 using Sfs2X.Core;
 using SFS = Sfs2X;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
 using Sfs2X.Core;
 using SFS = Sfs2X;
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Sfs2X.Core;
-using Sfs2X.Requests;
 using Sfs2X.Entities.Data;
 using SFS=Sfs2X;
 

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// One lobby category: its name and the names of its games, set in the inspector.
+/// </summary>
+[Serializable]
+public class CategoryInfo
+{
+    public string name;
+    public string[] games;
+}
