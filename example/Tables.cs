@@ -229,7 +229,7 @@ public static class Tables
         logic.totalBetLabel = Label("TotalBet");
         logic.winLabel = Label("Win");
         logic.alertPanel = Obj("Alert");
-        Label("Message", logic.alertPanel.transform);
+        logic.alertText = Label("Message", logic.alertPanel.transform);
         logic.alertPanel.SetActive(false);
 
         Transform numbers = Obj("Numbers").transform;

@@ -24,6 +24,7 @@ public class WheelOfRichesLogic : MonoBehaviour
     public Text totalBetLabel;
     public Text winLabel;
     public GameObject alertPanel;
+    public Text alertText;
     /// <summary>
     /// The round's win; the round result that sets it is not part of this code.
     /// </summary>
@@ -75,7 +76,7 @@ public class WheelOfRichesLogic : MonoBehaviour
     public void ShowAlert(string message, bool show)
     {
         alertPanel.SetActive(show);
-        alertPanel.GetComponentInChildren<Text>().text = message;
+        alertText.text = message;
     }
 
     public void AddSFSBetObject(WheelOfRichesBetRegion region)
