@@ -208,7 +208,7 @@ public static class Host
             {
                 case Text text: parts.Add("text \"" + text.text + "\"" + off); break;
                 case Image image: parts.Add("image " + (image.sprite ? image.sprite.name : "none") + off); break;
-                case SpriteRenderer sprite: parts.Add("sprite" + off); break;
+                case SpriteRenderer _: parts.Add("sprite" + off); break;
                 case Button button: parts.Add("button" + (button.interactable ? "" : " (not interactable)") + (button.isPointerInside ? " lit" : "")); break;
                 case Animator animator: parts.Add("animator MouseHover=" + animator.GetBool("MouseHover")); break;
                 case AudioSource audio: parts.Add("audio " + (audio.isPlaying ? "playing " + (audio.clip ? audio.clip.name : "") + (audio.loop ? " (loop)" : "") : "stopped")); break;

@@ -69,10 +69,7 @@ namespace UnityEngine
         }
     }
 
-    public class SpriteRenderer : Behaviour
-    {
-        public Sprite sprite;
-    }
+    public class SpriteRenderer : Behaviour { }
 
     public class Animator : Behaviour
     {

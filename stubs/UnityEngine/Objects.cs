@@ -292,11 +292,7 @@ namespace UnityEngine
     {
         public Rect rect;
 
-        public Vector2 anchoredPosition
-        {
-            get { return localPosition; }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
+        public Vector2 anchoredPosition { get { return localPosition; } }
 
         internal override void CopyFrom(Transform source)
         {
