@@ -62,13 +62,13 @@ public static class Host
     /// <summary>Runs frames of 1/60 s; after each, a slot newly under a wheel's target enters its trigger.</summary>
     public static void Wait(float seconds)
     {
-        for (int frame = 0; frame < Math.Max(1, (int)Math.Round(seconds / FrameTime)); frame++)
+        int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
+        for (int frame = 0; frame < frames; frame++)
         {
             Engine.Frame(FrameTime);
             foreach ((Transform wheel, GameObject target) in wheels)
             {
-                float angle = (wheel.localEulerAngles.y % 360 + 360) % 360;
-                int slot = (int)(angle / 360 * wheel.childCount) % wheel.childCount;
+                int slot = SlotUnderTarget(wheel);
                 if (!slotUnderTarget.TryGetValue(wheel, out int last) || last != slot)
                 {
                     slotUnderTarget[wheel] = slot;
@@ -76,6 +76,13 @@ public static class Host
                 }
             }
         }
+    }
+
+    /// <summary>The index of the wheel's slot under its target, from the wheel's angle.</summary>
+    public static int SlotUnderTarget(Transform wheel)
+    {
+        float angle = (wheel.localEulerAngles.y % 360 + 360) % 360;
+        return (int)(angle / 360 * wheel.childCount) % wheel.childCount;
     }
 
     /// <summary>An object by name, or by a path of names such as "OuterWheel/3"; active ones first.</summary>

@@ -13,12 +13,6 @@ public class TripleWheelTests
         logic = Get<TripleWheelGameLogic>("GameController");
     }
 
-    /// <summary>The slot under a wheel's target, as the host's physics sees it.</summary>
-    static int SlotUnderTarget(Transform wheel)
-    {
-        return (int)((wheel.localEulerAngles.y % 360 + 360) % 360 / 36);
-    }
-
     [Fact]
     public void SpinEndsWithEachWheelOnItsDigitAndShowsTheResult()
     {
@@ -29,7 +23,7 @@ public class TripleWheelTests
         Do("wait 10");
         Assert.False(logic.isWheelRotating);
         Assert.Equal(digits, Text("Result/Digits"));
-        Assert.Equal(digits, string.Concat(new[] { logic.m_gOuterWheel, logic.m_gInner1Wheel, logic.m_gInner0Wheel }.Select(SlotUnderTarget)));
+        Assert.Equal(digits, string.Concat(new[] { logic.m_gOuterWheel, logic.m_gInner1Wheel, logic.m_gInner0Wheel }.Select(Host.SlotUnderTarget)));
 
         Do("send GameController TestSpinWheel");
         Assert.False(Host.Find("Result").activeSelf);
