@@ -67,8 +67,7 @@ public static class Tables
     static void CasinoWar()
     {
         var logic = Obj("GameController", tag: "GameController").AddComponent<CWGameLogic>();
-        logic.pfChipPlaced = ChipPrefab();
-        logic.chipPlacedPrefab = ChipPrefab();
+        logic.pfChipPlaced = logic.chipPlacedPrefab = ChipPrefab();
         logic.SpriteChips = ChipValues.Select(v => Blank(v.ToString())).ToList();
 
         Transform spots = Obj("BetRegion", tag: "BetRegion").transform;

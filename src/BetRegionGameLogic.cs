@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -15,7 +14,6 @@ public class BetRegionGameLogic : MonoBehaviour
 
     private Chip[] chips;
     private Chip chipSelected;
-    private List<BetRegion> betRegions = new List<BetRegion>();
 
     // Use this for initialization
     void Start()
@@ -39,7 +37,6 @@ public class BetRegionGameLogic : MonoBehaviour
 
     public void OnBetRegionCreated(BetRegion region)
     {
-        betRegions.Add(region);
         region.SetBetDetail(minBetLimit, maxBetLimit);
     }
 
