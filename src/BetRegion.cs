@@ -87,7 +87,7 @@ public class BetRegion : MonoBehaviour {
                 timeShiftPressed = 0.0f;
             }
 
-            if (touch.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
                 bRemoveBet = false;
                 timeShiftPressed = -1.0f;

@@ -98,8 +98,9 @@ public class CWBetRegion : MonoBehaviour
                 m_bPressed = true;
             }
 
-            // Ending the touch clears the removal flag, so the following click places a bet again.
-            if (touch.phase == TouchPhase.Ended)
+            // Ending or cancelling the touch clears the removal flag, so the following click places a
+            // bet again.
+            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
                 m_bPressed = false;
                 m_bRemoveBet = false;

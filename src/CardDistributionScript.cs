@@ -162,8 +162,8 @@ public class CardDistributionScript : MonoBehaviour {
     {
         UpperBasePosition = upperTransform.GetComponent<RectTransform>().position;
         lowerBasePosition = lowerTransform.GetComponent<RectTransform>().position;
-        // The loop limit is read at start; running two rounds together can deal more than maxCard.
-        for (int i = totalCards; i < maxCard; i++)
+        // The limit is checked against the live count, so two rounds running together stop at maxCard.
+        while (totalCards < maxCard)
         {
             // totalCards is still the count before this card, so the slot moves every second card.
             if (totalCards % 2 == 0)

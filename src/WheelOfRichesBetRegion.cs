@@ -319,10 +319,10 @@ public class WheelOfRichesBetRegion : MonoBehaviour, IPointerEnterHandler,IPoint
             {
                 m_bPressed = true;
             }
-            if (t.phase == TouchPhase.Ended)
+            if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
             {
-                // Lifting the finger resets both the flag and the timer, so the next tap places a
-                // chip again.
+                // Lifting the finger, or a cancelled touch, resets both the flag and the timer, so
+                // the next tap places a chip again.
                 m_bPressed = false;
                 m_bRemoveBet = false;
                 m_fTimer = 0.0f;
