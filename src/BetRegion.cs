@@ -191,7 +191,7 @@ public class BetRegion : MonoBehaviour {
         {
             if (betInfo.chipsPlaced.Count == 0)
             {
-                Transform chipInstantiated = InstantiateChip(0, gameLogic.pfChipPlaced);
+                InstantiateChip(0, gameLogic.pfChipPlaced);
             }
             // Needs a Text child on the chip prefab to show the total.
             Text txtChipValue = betInfo.chipsPlaced[0].GetComponentInChildren<Text>();
@@ -206,14 +206,14 @@ public class BetRegion : MonoBehaviour {
             List<double> chipsToInstantiate = FindChips(betamt);
             foreach (double chipValue in chipsToInstantiate)
             {
-                Transform chipInstantiated = InstantiateChip(chipValue, gameLogic.pfChipPlaced);
+                InstantiateChip(chipValue, gameLogic.pfChipPlaced);
             }
         }
     }
 
     Transform InstantiateChip(double betamt, Transform pfChip)
     {
-        Transform chipPlaced = (Transform)Instantiate(pfChip);
+        Transform chipPlaced = Instantiate(pfChip);
         // false keeps the chip's local layout; the world position is set next.
         chipPlaced.SetParent(transform, false);
         chipPlaced.localScale = gameLogic.ChipScale;

@@ -110,7 +110,7 @@ public class CWDeckRegion : MonoBehaviour {
             // In single-chip mode one chip is made once; the 0 value needs a sprite named "0".
             if (deckInfo.chipsPlaced.Count == 0)
             {
-                Transform chipInstantiated = InstantiateChip(0, gameLogic.pfChipPlaced);
+                InstantiateChip(0, gameLogic.pfChipPlaced);
             }
         }
         else
@@ -123,7 +123,7 @@ public class CWDeckRegion : MonoBehaviour {
             List<double> chipsToInstantiate = FindChips(betamt);
             foreach (double chipValue in chipsToInstantiate)
             {
-                Transform chipInstantiated = InstantiateChip(chipValue, gameLogic.pfChipPlaced);
+                InstantiateChip(chipValue, gameLogic.pfChipPlaced);
             }
         }
 
@@ -153,8 +153,7 @@ public class CWDeckRegion : MonoBehaviour {
 
     private Transform InstantiateChip(double betamt, Transform pfChip)
     {
-        var chipHandle = Instantiate(pfChip);
-        Transform chipPlaced = (Transform)chipHandle;
+        Transform chipPlaced = Instantiate(pfChip);
 
         // Needs a chip sprite named after the value's ToString, e.g. "25"; First throws if none
         // matches.

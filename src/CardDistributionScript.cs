@@ -59,7 +59,7 @@ public class CardDistributionScript : MonoBehaviour {
 
     public void Next1()
     {
-        GameObject card = Instantiate(cardPrefab, transform.position, Quaternion.identity) as GameObject;
+        GameObject card = Instantiate(cardPrefab, transform.position, Quaternion.identity);
         totalCards++;
         Transform HitSprite = card.GetComponent<RectTransform>().FindChild("HIghLightSprite");
         HitSprite.gameObject.SetActive(false);

@@ -108,8 +108,7 @@ public class CasinoWarLogic : MonoBehaviour
         {
 
 
-            var chipHandle = Instantiate(chipPlacedPrefab);
-            Transform chipPlaced = (Transform)chipHandle;
+            Transform chipPlaced = Instantiate(chipPlacedPrefab);
             chipPlaced.parent = GameObject.Find("BetRegion").transform;
             chipPlaced.localScale = new Vector3(1.5f, 1.5f, 1.5f);
             chipPlaced.position = _betCollider.bounds.center;

@@ -58,7 +58,7 @@ public class LobbyScript : MonoBehaviour
 
     GameObject CreateButton(GameObject prefab, Transform parent, string label)
     {
-        GameObject btn = Instantiate(prefab) as GameObject;
+        GameObject btn = Instantiate(prefab);
         btn.transform.SetParent(parent, false);
         btn.name = label;
         btn.GetComponentInChildren<Text>().text = label;

@@ -181,7 +181,7 @@ public class SpAmShowResultsTimer : MonoBehaviour
 		}
 		// Each call adds another effect to allResults, and nothing is destroyed until ClearBet
 		// runs.
-		Transform anim=Instantiate(resultsAnim)as Transform;
+		Transform anim=Instantiate(resultsAnim);
         // Looks up BetRegion by name on every call, so the scene must contain an object with
         // exactly that name.
         anim.SetParent(GameObject.Find("BetRegion").transform);

@@ -109,7 +109,7 @@ public class WheelOfRichesBetRegion : MonoBehaviour, IPointerEnterHandler,IPoint
     {
         // Only OTHER regions spread hover to the STRAIGHT numbers they cover, and only while their
         // button is interactable.
-        if ((int)betType == (int)BetType.OTHER && GetComponent<Button>().IsInteractable())
+        if (betType == BetType.OTHER && GetComponent<Button>().IsInteractable())
         {
                 OnHover(true);
         }
@@ -117,7 +117,7 @@ public class WheelOfRichesBetRegion : MonoBehaviour, IPointerEnterHandler,IPoint
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        if ((int)betType == (int)BetType.OTHER && GetComponent<Button>().IsInteractable())
+        if (betType == BetType.OTHER && GetComponent<Button>().IsInteractable())
         {
                 OnHover(false);
         }

@@ -106,7 +106,7 @@ public class WheelOfRichesBonusLogic : MonoBehaviour
         {
             for (int i = 0; i < Slots.Length; i++)
             {
-                GameObject g = Instantiate(pfSlot, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject g = Instantiate(pfSlot, Vector3.zero, Quaternion.identity);
                 g.transform.SetParent(reel.transform);
                 g.transform.localScale = Vector3.one;
                 g.name = "Slot " + i.ToString();
