@@ -25,7 +25,7 @@ public class Cards : MonoBehaviour {
     {
         if (CardDictionary.ContainsKey(name))
         {
-            return CardDictionary[name]; ;
+            return CardDictionary[name];
         }
         return null;
     }

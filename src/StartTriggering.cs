@@ -36,13 +36,11 @@ public class StartTriggering : MonoBehaviour
 			//Register the initial position of the col and place it to the ticketlimitportion.
 			initialPos = col.gameObject.transform.localPosition;
 			initialRot = col.gameObject.transform.localRotation; 
+			print("I scored : " + col.gameObject.name);
 			// The ticket is placed at a fixed local offset, with no rotation, relative to its own
 			// parent.
-			Vector3 tempPos = new Vector3(0.0f,0.0f,-80.0f);
-			Quaternion tempRot = Quaternion.Euler(0.0f,0.0f,0.0f);
-			print("I scored : " + col.gameObject.name);
-			col.gameObject.transform.localPosition = tempPos;
-			col.gameObject.transform.localRotation = tempRot;
+			col.gameObject.transform.localPosition = new Vector3(0.0f,0.0f,-80.0f);
+			col.gameObject.transform.localRotation = Quaternion.Euler(0.0f,0.0f,0.0f);
 		}
 	}
 

@@ -208,10 +208,7 @@ public class TripleWheelGameLogic : TWGameManager
 /// </summary>
 public void TestSpinWheel(){
 	StartWheelRotation();
-	string outter="9";
-	string inner1="9";
-	string inner0="9";
-	StartRotation(outter,inner1,inner0);
+	StartRotation("9","9","9");
 }
 
 public override void StartWheelRotation(){
