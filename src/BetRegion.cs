@@ -219,7 +219,7 @@ public class BetRegion : MonoBehaviour {
         chipPlaced.localScale = gameLogic.ChipScale;
         // All chips are set to one point, so they overlap and do not stack upward.
         chipPlaced.position = chipPos;
-        chipPlaced.localEulerAngles = new Vector3(0, 0, 0);
+        chipPlaced.localEulerAngles = Vector3.zero;
         betInfo.chipsPlaced.Add(chipPlaced);
 
         return chipPlaced;

@@ -163,7 +163,7 @@ public class CWDeckRegion : MonoBehaviour {
         chipPlaced.position = chipPos;
         // Each chip sits 3 units above the one before it, making a visible stack.
         chipPos.Set(chipPos.x , chipPos.y + 3 , chipPos.z);
-        chipPlaced.localEulerAngles = new Vector3(0, 0, 0);
+        chipPlaced.localEulerAngles = Vector3.zero;
         deckInfo.chipsPlaced.Add(chipPlaced);
         return chipPlaced;
     }

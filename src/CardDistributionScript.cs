@@ -73,7 +73,7 @@ public class CardDistributionScript : MonoBehaviour {
             card.transform.SetParent(upperTransform.transform);
         }
 
-        card.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        card.GetComponent<RectTransform>().localScale = Vector3.one;
         card.GetComponent<CardTweenScript>().TweenBegin(outBetCardPosition[positionIndex], distributionSpeed);
 
     }

@@ -112,7 +112,7 @@ public class CasinoWarLogic : MonoBehaviour
             chipPlaced.parent = GameObject.Find("BetRegion").transform;
             chipPlaced.localScale = new Vector3(1.5f, 1.5f, 1.5f);
             chipPlaced.position = _betCollider.bounds.center;
-            chipPlaced.localEulerAngles = new Vector3(0, 0, 0);
+            chipPlaced.localEulerAngles = Vector3.zero;
             Debug.Log("betamt is:" + chipamt);
             Text chipText = chipPlaced.GetComponentInChildren<Text>();
             chipText.text = chipamt.ToString();

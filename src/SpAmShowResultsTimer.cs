@@ -185,12 +185,12 @@ public class SpAmShowResultsTimer : MonoBehaviour
         // Looks up BetRegion by name on every call, so the scene must contain an object with
         // exactly that name.
         anim.SetParent(GameObject.Find("BetRegion").transform);
-		anim.transform.localScale= new Vector3(1.0f, 1.0f, 1.0f);
-		anim.transform.localEulerAngles= new Vector3(0f, 0f, 0f);
+		anim.transform.localScale= Vector3.one;
+		anim.transform.localEulerAngles= Vector3.zero;
         // GetComponentInChildren<Transform> also searches the object itself, so these lines may
         // only reset the root again.
-        anim.GetComponentInChildren<Transform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);	
-        anim.GetComponentInChildren<Transform>().localEulerAngles = new Vector3(0f, 0f, 0f);
+        anim.GetComponentInChildren<Transform>().localScale = Vector3.one;	
+        anim.GetComponentInChildren<Transform>().localEulerAngles = Vector3.zero;
         anim.transform.position=allNumbers[num].position;
 		allResults.Add(anim);
 

@@ -40,7 +40,7 @@ public class StartTriggering : MonoBehaviour
 			// The ticket is placed at a fixed local offset, with no rotation, relative to its own
 			// parent.
 			col.gameObject.transform.localPosition = new Vector3(0.0f,0.0f,-80.0f);
-			col.gameObject.transform.localRotation = Quaternion.Euler(0.0f,0.0f,0.0f);
+			col.gameObject.transform.localRotation = Quaternion.identity;
 		}
 	}
 
