@@ -22,7 +22,7 @@ public class CardDistributionScript : MonoBehaviour {
     Dictionary<int, Vector3> outBetCardPosition = new Dictionary<int, Vector3>();
     Dictionary<int, Vector3> inBetCardPosition = new Dictionary<int, Vector3>();
 
-    Vector3 UpperBasePosition;
+    Vector3 upperBasePosition;
     Vector3 lowerBasePosition;
 
     // Use this for initialization
@@ -61,8 +61,8 @@ public class CardDistributionScript : MonoBehaviour {
     {
         GameObject card = Instantiate(cardPrefab, transform.position, Quaternion.identity);
         totalCards++;
-        Transform HitSprite = card.GetComponent<RectTransform>().FindChild("HIghLightSprite");
-        HitSprite.gameObject.SetActive(false);
+        Transform highlightSprite = card.GetComponent<RectTransform>().FindChild("HIghLightSprite");
+        highlightSprite.gameObject.SetActive(false);
         // Odd card counts go to the upper row and even ones to the lower row.
         if (totalCards % 2 == 0)
         {
@@ -160,7 +160,7 @@ public class CardDistributionScript : MonoBehaviour {
 
     IEnumerator DistributeCards(int maxCard, float t)
     {
-        UpperBasePosition = upperTransform.GetComponent<RectTransform>().position;
+        upperBasePosition = upperTransform.GetComponent<RectTransform>().position;
         lowerBasePosition = lowerTransform.GetComponent<RectTransform>().position;
         // The limit is checked against the live count, so two rounds running together stop at maxCard.
         while (totalCards < maxCard)
@@ -178,39 +178,39 @@ public class CardDistributionScript : MonoBehaviour {
     void SetBasePosition()
     {
         float aspect = Camera.main.aspect;
-        Vector3 U_LB = UpperBasePosition;
-        Vector3 l_lb = lowerBasePosition;
+        Vector3 upperBase = upperBasePosition;
+        Vector3 lowerBase = lowerBasePosition;
         // Wider screens get smaller fixed x offsets; a ratio below 1.5 keeps the stored x.
         if (aspect >= 1.7f)
         {
             print("16:9");
-            U_LB.x = l_lb.x = 230;
+            upperBase.x = lowerBase.x = 230;
 
-            upperTransform.GetComponent<RectTransform>().position = U_LB;
-            lowerTransform.GetComponent<RectTransform>().position = l_lb;
+            upperTransform.GetComponent<RectTransform>().position = upperBase;
+            lowerTransform.GetComponent<RectTransform>().position = lowerBase;
         }
         else if (aspect >= 1.6f)
         {
             print("16:10");
-            U_LB.x = l_lb.x = 180;
+            upperBase.x = lowerBase.x = 180;
 
-            upperTransform.GetComponent<RectTransform>().position = U_LB;
-            lowerTransform.GetComponent<RectTransform>().position = l_lb;
+            upperTransform.GetComponent<RectTransform>().position = upperBase;
+            lowerTransform.GetComponent<RectTransform>().position = lowerBase;
         }
         else if (aspect >= 1.5f)
         {
             print("3:2");
-            U_LB.x = l_lb.x = 150;
+            upperBase.x = lowerBase.x = 150;
 
-            upperTransform.GetComponent<RectTransform>().position = U_LB;
-            lowerTransform.GetComponent<RectTransform>().position = l_lb;
+            upperTransform.GetComponent<RectTransform>().position = upperBase;
+            lowerTransform.GetComponent<RectTransform>().position = lowerBase;
         }
         else
         {
             print("Other");
-            U_LB.x = l_lb.x = UpperBasePosition.x;
-            upperTransform.GetComponent<RectTransform>().position = U_LB;
-            lowerTransform.GetComponent<RectTransform>().position = l_lb;
+            upperBase.x = lowerBase.x = upperBasePosition.x;
+            upperTransform.GetComponent<RectTransform>().position = upperBase;
+            lowerTransform.GetComponent<RectTransform>().position = lowerBase;
         }
     }
 }

@@ -6,9 +6,9 @@ using System.Collections;
 /// </summary>
 public class CardTweenScript : MonoBehaviour {
 
-    public void TweenBegin(Vector2 targetPosition, float Zspeed)
+    public void TweenBegin(Vector2 targetPosition, float speed)
     {
-        StartCoroutine(StartTween(targetPosition, Zspeed));
+        StartCoroutine(StartTween(targetPosition, speed));
     }
 
     IEnumerator StartTween(Vector2 targetPosition, float speed)

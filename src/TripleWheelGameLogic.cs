@@ -37,9 +37,9 @@ public class TripleWheelGameLogic : TWGameManager
     float outerwheelspeed;
     float inner1wheelspeed;
     float inner0wheelspeed;
-        OuterWheel m_OCursorDetection1;
-        Inner1Wheel m_OCursorDetection2;
-        Inner0Wheel m_OCursorDetection3;
+        OuterWheel m_oOuterTarget;
+        Inner1Wheel m_oInner1Target;
+        Inner0Wheel m_oInner0Target;
         string CombineResult;
         public GameObject m_gResultAnimation;
         public Text TextResult;
@@ -57,9 +57,9 @@ public class TripleWheelGameLogic : TWGameManager
 		bingoAtlas=otherScript.GetComponent<BingoAtlas>();
 		// The three targets are found by name, so they must be present and active when this Start
 		// runs.
-		m_OCursorDetection1 = GameObject.Find("outertarget").GetComponent<OuterWheel>();
-		m_OCursorDetection2 = GameObject.Find("inner1target").GetComponent<Inner1Wheel>();
-		m_OCursorDetection3 = GameObject.Find("inner0target").GetComponent<Inner0Wheel>();
+		m_oOuterTarget = GameObject.Find("outertarget").GetComponent<OuterWheel>();
+		m_oInner1Target = GameObject.Find("inner1target").GetComponent<Inner1Wheel>();
+		m_oInner0Target = GameObject.Find("inner0target").GetComponent<Inner0Wheel>();
 		m_gResultAnimation.SetActive(false);
 	}
 	
@@ -67,15 +67,15 @@ public class TripleWheelGameLogic : TWGameManager
 	/// The three arguments are not read. Each wheel's target is a random digit from 0 to 8, because
 	/// Random.Range with ints excludes the maximum.
 	/// </summary>
-	public void StartRotation(string outter, string inner1,string inner0)
+	public void StartRotation(string outer, string inner1,string inner0)
 	{
 		// Stops any spin still running, so two sets of coroutines never turn the same wheels at
 		// once.
 		StopAllCoroutines();
 		HideResult ();
-		m_OCursorDetection1.m_sResult1 = Random.Range(0, 9).ToString();
-		m_OCursorDetection2.m_sResult2 = Random.Range(0, 9).ToString();
-		m_OCursorDetection3.m_sResult3 = Random.Range(0, 9).ToString();
+		m_oOuterTarget.m_sResult1 = Random.Range(0, 9).ToString();
+		m_oInner1Target.m_sResult2 = Random.Range(0, 9).ToString();
+		m_oInner0Target.m_sResult3 = Random.Range(0, 9).ToString();
 		StartCoroutine("RotateWheel");
 	}
 	
@@ -159,7 +159,7 @@ public class TripleWheelGameLogic : TWGameManager
     {
         // Joins the digits in outer, inner 1, inner 0 order. For example, "3", "0" and "8" give
         // "308".
-        CombineResult = m_OCursorDetection1.m_sResult1 + m_OCursorDetection2.m_sResult2 + m_OCursorDetection3.m_sResult3;
+        CombineResult = m_oOuterTarget.m_sResult1 + m_oInner1Target.m_sResult2 + m_oInner0Target.m_sResult3;
         m_gResultAnimation.SetActive(true);
         if (m_gResultAnimation.activeSelf)
         {
@@ -175,9 +175,9 @@ public class TripleWheelGameLogic : TWGameManager
 		m_gResultAnimation.SetActive(false);
 		TextResult.text=string.Empty;
 		// Clearing the targets means no slot name matches until new targets are drawn.
-		m_OCursorDetection1.m_sResult1 = string.Empty;
-		m_OCursorDetection2.m_sResult2 = string.Empty;
-		m_OCursorDetection3.m_sResult3 = string.Empty;
+		m_oOuterTarget.m_sResult1 = string.Empty;
+		m_oInner1Target.m_sResult2 = string.Empty;
+		m_oInner0Target.m_sResult3 = string.Empty;
 		CombineResult = string.Empty;
 	}
 	
